@@ -451,7 +451,8 @@ namespace HamaguriBomber
 				System.Console.WriteLine("check stone{0}",j+1);
 				System.Console.WriteLine("Tate :{0}, length:{1}", mono[j].getStartY(), mono[j].getTate());
 				System.Console.WriteLine("Yoko :{0}, length:{1}", mono[j].getStartX(), mono[j].getYoko());
-				if (doublyCheckX(mono[j],mono[n]) && doublyCheckY(mono[j],mono[n]))
+				if ((doublyCheckX(mono[j],mono[n]) || doublyCheckX(mono[n],mono[j])) &&
+				    (doublyCheckY(mono[j],mono[n]) || doublyCheckY(mono[n],mono[j])))
 					return true;
 			}
 			return false;
