@@ -21,11 +21,11 @@ namespace Hamaguribomber
 			// A failed load leaves a negative handle, and the later play calls then do nothing
 			// useful.
 			saki  = DX.LoadSoundMem("咲の余暇.mp3");
-			ginga = DX.LoadSoundMem("Evolsaur.mp3");
-			evol  = DX.LoadSoundMem("銀河鉄道の夜.mp3");
+			ginga = DX.LoadSoundMem("銀河鉄道の夜.mp3");
+			evol  = DX.LoadSoundMem("Evolsaur.mp3");
 			go    = DX.LoadSoundMem("Go.ogg");
-			picmu = DX.LoadSoundMem("ham.ogg");
-			hammu = DX.LoadSoundMem("pic.ogg");
+			picmu = DX.LoadSoundMem("pic.ogg");
+			hammu = DX.LoadSoundMem("ham.ogg");
 
 			DX.ChangeVolumeSoundMem(100, saki);
 			DX.ChangeVolumeSoundMem(100, ginga);
