@@ -445,7 +445,7 @@ namespace HamaguriBomber
 			System.Console.WriteLine("Tate -> from:{0}, to:{1}", mono[n].getStartY(), mono[n].getTatelength() - 1);
 			System.Console.WriteLine("Yoko -> from:{0}, to:{1}", mono[n].getStartX(), mono[n].getYokolength() - 1);
 
-			// Only stones placed before n are checked, so placement order matters.
+			// Only stones placed before n are checked, each pair both ways round.
 			for (int j = 0; j < n; j++)
 			{
 				System.Console.WriteLine("check stone{0}",j+1);
