@@ -115,6 +115,13 @@ namespace HamaguriBomber
 					initMono6();
 					break;
 			}
+			// A slot drawn twice would hide one stone under another: draw again in its range.
+			for (int i = 1; i < 4; i++)
+			{
+				int k = Array.IndexOf(monoAll, mono[i]);
+				while (Array.IndexOf(mono, mono[i]) < i)
+					mono[i] = monoAll[k / 12 * 12 + r.Next(12)];
+			}
 			for (int i = 0; i < 4; i++)
 			{
 				setStart(i);

@@ -180,13 +180,14 @@ namespace HamaguriBomber.Tests
     }
 
     [Fact]
-    public void DifferentStonesRarelyShareACell() {
+    public void EachStageHidesFourDifferentStonesThatRarelyShareACell() {
       var console = Console.Out;
       Console.SetOut(TextWriter.Null);
       int shared = 0;
       try {
         for (int n = 0; n < 200; n++) {
           game.setGame(n % 36);
+          Assert.Equal(4, Enumerable.Range(0, 4).Select(game.getObj).Distinct().Count());
           if (StonesShareACell()) shared++;
         }
       }
