@@ -125,6 +125,8 @@ namespace HamaguriBomber
 			for (int i = 0; i < 4; i++)
 			{
 				setStart(i);
+				// setStart gave up, as the earlier stones left no room: place all four again.
+				if (notEnableset(i)) i = -1;
 			}
 		}
 

@@ -180,7 +180,7 @@ namespace HamaguriBomber.Tests
     }
 
     [Fact]
-    public void EachStageHidesFourDifferentStonesThatRarelyShareACell() {
+    public void EachStageHidesFourDifferentStonesThatNeverShareACell() {
       var console = Console.Out;
       Console.SetOut(TextWriter.Null);
       int shared = 0;
@@ -194,7 +194,7 @@ namespace HamaguriBomber.Tests
       finally {
         Console.SetOut(console);
       }
-      Assert.True(shared < 40, shared + " of 200 stages have two stones on one cell");
+      Assert.Equal(0, shared);
     }
   }
 
