@@ -24,8 +24,8 @@ namespace Hamaguribomber
 			ginga = DX.LoadSoundMem("銀河鉄道の夜.mp3");
 			evol  = DX.LoadSoundMem("Evolsaur.mp3");
 			go    = DX.LoadSoundMem("Go.ogg");
-			picmu = DX.LoadSoundMem("pic.ogg");
-			hammu = DX.LoadSoundMem("ham.ogg");
+			picmu = DX.LoadSoundMem("ham.ogg");
+			hammu = DX.LoadSoundMem("pic.ogg");
 
 			DX.ChangeVolumeSoundMem(100, saki);
 			DX.ChangeVolumeSoundMem(100, ginga);
