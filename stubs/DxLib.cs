@@ -41,7 +41,6 @@ namespace DxLibDLL
 
     class Sound {
       public bool looping;
-      public int volume = 255;
     }
 
     public static int ChangeWindowMode(int flag) {
@@ -198,11 +197,9 @@ namespace DxLibDLL
       return 0;
     }
 
+    /// <summary>Nothing is heard, so no volume is kept.</summary>
     public static int ChangeVolumeSoundMem(int volume, int handle) {
-      var sound = GetSound(handle);
-      if (sound == null) return -1;
-      sound.volume = volume;
-      return 0;
+      return GetSound(handle) == null ? -1 : 0;
     }
 
     public static int GetNowCount() {
